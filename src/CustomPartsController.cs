@@ -322,11 +322,7 @@ public class CustomPartsController : MonoBehaviour {
         currentYaziCamUstu = yaziCamUstu;
         currentYaziCamAlti = yaziCamAlti;
         currentYaziCam1 = yaziCam1;
-        // The text is re-applied after currentYaziCamUstu is restored, so the sign that is active
-        // gets the saved text cut to 20 characters.
-        setCurrentYaziCam1(currentYaziCam1);
         currentYaziCam2 = yaziCam2;
-        setCurrentYaziCam2(currentYaziCam2);
 
         currentAydinlatmaTavan = aydinlatmaTavan;
         currentAydinlatmaTampon = aydinlatmaTampon;
@@ -345,6 +341,10 @@ public class CustomPartsController : MonoBehaviour {
 
         tekObjeAktiveEt(objYaziCamUstu, yaziCamUstu);
         tekObjeAktiveEt(objYaziCamAlti, yaziCamAlti);
+        // The text is re-applied after the owned signs are switched on, so the sign that is active
+        // gets the saved text cut to 20 characters.
+        setCurrentYaziCam1(currentYaziCam1);
+        setCurrentYaziCam2(currentYaziCam2);
 
         tekObjeAktiveEt(objAydinlatmaTavan, aydinlatmaTavan);
         tekObjeAktiveEt(objAydinlatmaTampon, aydinlatmaTampon);

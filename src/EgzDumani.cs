@@ -12,7 +12,7 @@ public class EgzDumani : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		qq=GameObject.Find ("YonetimMerkezi").GetComponent<qq> ();
+		qq=GameObject.Find ("AracOrganize").GetComponent<qq> ();
 		parSis=GetComponent<ParticleSystem> ();
 		mm=parSis.main;
 	}
@@ -59,7 +59,7 @@ public class EgzDumani : MonoBehaviour
 			tek=true;
 			return;
 		}
-		Transform aract=GameObject.Find ("Arac"+ar).transform;
+		Transform aract=GameObject.Find ("Cekici"+ar).transform;
 		transform.parent=aract;
 		// For example, dNo=1 gives 174 degrees and dNo=-1 gives 186, angling the pipes apart.
 		transform.localEulerAngles=new Vector3 (0f, 180-6*dNo, 0f);

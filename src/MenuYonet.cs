@@ -272,6 +272,7 @@ public class MenuYonet : MonoBehaviour
 
         koseNavigasMenu();
         lightMenu();
+        mnOyun.gameObject.SetActive(false);
     }
 
     void OyunMenusu(int yy)
@@ -323,7 +324,6 @@ public class MenuYonet : MonoBehaviour
         butPrsEkle(mnOyun, 100, 100, 60, 4);
         objPos(-380, 0);
         obj.name = "dirSaga";
-        mnOyun.gameObject.SetActive(false);
         yukSecBut.gameObject.SetActive(false);
 
     }
@@ -2293,9 +2293,9 @@ public class MenuYonet : MonoBehaviour
 
     void butonRenkReset()
     {
-        if (GameObject.Find("SeciliButon"))
+        if (GameObject.Find("SeciliButon1"))
         {
-            GameObject g = GameObject.Find("SeciliButon");
+            GameObject g = GameObject.Find("SeciliButon1");
             g.name = "abc";
             renkDegis(g.transform, Color.white);
         }
