@@ -60,7 +60,12 @@ public static class Scenes
         mm.arabaUret = true;
 
         foreach (int d in new[] { 1, -1 })
-            Obj("Egzoz", null, typeof(ParticleSystem), typeof(EgzDumani)).GetComponent<EgzDumani>().dNo = d;
+        {
+            var egzoz = Obj("Egzoz", null, typeof(ParticleSystem), typeof(EgzDumani));
+            egzoz.GetComponent<EgzDumani>().dNo = d;
+            var emisyon = egzoz.GetComponent<ParticleSystem>().emission;
+            emisyon.enabled = false;   // off until an emitter sits on a truck
+        }
 
         // The ground under the whole world, on layer 9 as the terrain would be; top at y = 0.
         var zemin = Obj("Zemin", null, typeof(BoxCollider));

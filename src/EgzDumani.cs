@@ -24,8 +24,8 @@ public class EgzDumani : MonoBehaviour
 
 	void FixedUpdate ()
 	{
-		// A change of qq.arac moves this emitter onto the new truck.
-		if (ar != qq.arac) {
+		// A change of qq.arac moves this emitter onto the new truck, once that truck is built.
+		if (ar != qq.arac && GameObject.Find ("Cekici"+qq.arac)) {
 			aktifAracaSet ();
 		}
 		// tek marks an emitter that the current truck does not use, so it stays silent.

@@ -2509,6 +2509,8 @@ public class MenuYonet : MonoBehaviour
         tri.position = obj.position + obj.right * 33.5f + obj.forward * (-6 + ff) + Vector3.up * .2f;
         tri.eulerAngles = obj.eulerAngles + Vector3.up * 74f;
         Cekici.GetComponentInChildren<CustomPartsController>().kayitlariSifirla();
+        // The exhaust emitters outlive the old truck and move onto the new one.
+        foreach (EgzDumani egz in FindObjectsOfType<EgzDumani>()) egz.transform.SetParent(null);
         Destroy(Cekici.gameObject);
 
         obj = GameObject.Find("GlCekici" + alternatif).transform;

@@ -113,6 +113,7 @@ public class carIntelligence : MonoBehaviour
         {
             mapYonet.decrementNumCars();
             Destroy(gameObject);
+            return;
         }
         else {
             transform.position = targetWaypoint - transform.forward;
