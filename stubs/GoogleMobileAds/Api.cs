@@ -1,6 +1,5 @@
 // Stand-in for the mobile ad SDK (GoogleMobileAds.Api): no network; loads succeed at once, Show prints a line and raises the events.
 using System;
-using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
@@ -12,31 +11,23 @@ namespace GoogleMobileAds.Api
 
     public class AdRequest
     {
-        public List<string> TestDevices { get; } = new List<string>();
-
         public class Builder
         {
-            readonly AdRequest request = new AdRequest();
-            public Builder AddTestDevice(string deviceId) { request.TestDevices.Add(deviceId); return this; }
-            public AdRequest Build() => request;
+            public Builder AddTestDevice(string deviceId) => this;
+            public AdRequest Build() => new AdRequest();
         }
     }
 
-    public class AdFailedToLoadEventArgs : EventArgs { public string Message { get; set; } }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
-    public class CustomNativeEventArgs : EventArgs { public object nativeAd { get; set; } }
+    public class CustomNativeEventArgs : EventArgs { }
 
-    public class Reward : EventArgs
-    {
-        public string Type { get; set; }
-        public double Amount { get; set; }
-    }
+    public class Reward : EventArgs { }
 
     public class RewardBasedVideoAd
     {
         public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
-        // For tests: how many videos were loaded and shown, and the ad unit of the last load.
-        public int LoadCount { get; private set; }
+        // For tests: how many videos were shown.
         public int ShowCount { get; private set; }
         public string AdUnitId { get; private set; }
         bool loaded;
@@ -48,7 +39,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            AdUnitId = adUnitId; loaded = true; LoadCount++;
+            AdUnitId = adUnitId; loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
@@ -59,7 +50,7 @@ namespace GoogleMobileAds.Api
             if (!loaded) return;
             loaded = false; ShowCount++;
             Console.WriteLine("[Ads] Rewarded video shown (" + AdUnitId + ")");
-            try { OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 }); }
+            try { OnAdRewarded?.Invoke(this, new Reward()); }
             finally { OnAdClosed?.Invoke(this, EventArgs.Empty); }
         }
 
@@ -67,22 +58,21 @@ namespace GoogleMobileAds.Api
         public void Reset()
         {
             OnAdLoaded = null; OnAdFailedToLoad = null; OnAdRewarded = null; OnAdClosed = null;
-            loaded = false; LoadCount = 0; ShowCount = 0; AdUnitId = null;
+            loaded = false; ShowCount = 0; AdUnitId = null;
         }
     }
 
     public class InterstitialAd
     {
-        // For tests: every interstitial shown, across instances, and the last one made.
+        // For tests: every interstitial shown, across instances.
         public static int ShowCount { get; set; }
-        public static InterstitialAd Last { get; private set; }
         public string AdUnitId { get; }
         bool loaded;
 
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
-        public InterstitialAd(string adUnitId) { AdUnitId = adUnitId; Last = this; }
+        public InterstitialAd(string adUnitId) { AdUnitId = adUnitId; }
 
         public void LoadAd(AdRequest request) { loaded = true; }
         public bool IsLoaded() => loaded;
@@ -94,8 +84,5 @@ namespace GoogleMobileAds.Api
             Console.WriteLine("[Ads] Interstitial shown (" + AdUnitId + ")");
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
-
-        // For tests: the player follows this ad out of the app.
-        public void LeaveApplication() { OnAdLeavingApplication?.Invoke(this, EventArgs.Empty); }
     }
 }
