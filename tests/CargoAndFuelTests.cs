@@ -15,8 +15,6 @@ public class CargoAndFuelTests : GameTest
     // Saved on road 18 at point 24 (station 5), 80 before the fuel station, whose trigger then spans z 64-84.
     static readonly object[] NearFuel = { "Pos1", 18, "Pos2", 24 };
 
-    static qq Q => Find("AracOrganize").GetComponent<qq>();
-    static Transform Truck => Find("Cekici" + Q.arac).transform;
 
     static object[] Join(params object[][] parts) => parts.SelectMany(p => p).ToArray();
 

@@ -1,6 +1,7 @@
 // Shared by the tests: a fresh engine, prefs prepared as a saved game, the scenes as the start builds them, a player's commands.
 using System;
 using System.Linq;
+using System.Reflection;
 using Firebase.Analytics;
 using GoogleMobileAds.Api;
 using UnityEngine;
@@ -65,6 +66,14 @@ public abstract class GameTest : IDisposable
 
     // From the map: play, engine on.
     protected static void Drive() => Do("tap 29", "frames 30", "tap 20", "frames 80");
+
+    protected static qq Q => Find("AracOrganize").GetComponent<qq>();
+    protected static MenuYonet My => Find("AracOrganize").GetComponent<MenuYonet>();
+    protected static Transform Truck => Find("Cekici" + Q.arac).transform;
+
+    // A script's own field, read for a check only.
+    protected static T Field<T>(object o, string field) =>
+        (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
 
     protected static int Pref(string key) => PlayerPrefs.GetInt(key);
     protected static GameObject Find(string name) => GameObject.Find(name);

@@ -11,14 +11,9 @@ using Xunit;
 
 public class MenuAndDrivingTests : GameTest
 {
-    static qq Q => Find("AracOrganize").GetComponent<qq>();
-    static MenuYonet My => Find("AracOrganize").GetComponent<MenuYonet>();
-    static Transform Truck => Find("Cekici" + Q.arac).transform;
     static AraciYapilandirIslet Phys => Truck.GetComponent<AraciYapilandirIslet>();
     static Transform Part(string name) => Truck.GetChild(0).Find(name);
     static bool On(Transform t) => t.gameObject.activeSelf;
-    static T F<T>(object o, string field) =>
-        (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
     static Texture Icon(Transform t) => t.GetComponent<RawImage>().texture;
     static bool Missing(int button) => Player.Do("tap " + button).StartsWith("no active button");
     static int Scene() => SceneManager.GetActiveScene().buildIndex;
@@ -137,7 +132,7 @@ public class MenuAndDrivingTests : GameTest
         Assert.NotNull(trailer);
         Assert.Same(trailer.GetComponent<Rigidbody>(), Truck.GetComponent<ConfigurableJoint>().connectedBody);
         Assert.True(Find("ArkaFon").activeSelf);    // the map menu
-        Assert.NotEqual(Vector3.up * 1500, F<Transform>(My, "hedefiGosterBut").localPosition);   // destination on the map
+        Assert.NotEqual(Vector3.up * 1500, Field<Transform>(My, "hedefiGosterBut").localPosition);   // destination on the map
         Do("tap 29", "frames 30");
         show = Show();
         Assert.Contains("54 321 Tl", show);
@@ -151,25 +146,25 @@ public class MenuAndDrivingTests : GameTest
         Game("Kyt52", -1, "Kyt61", 5000, "Kyt62", 200, "IlkReklam", 1);
         Do("tap 29", "frames 30");
         Assert.True(Find("PanelButonlar").activeSelf);
-        Assert.False(F<Transform>(My, "mnHarita").gameObject.activeSelf);
+        Assert.False(Field<Transform>(My, "mnHarita").gameObject.activeSelf);
         Assert.Equal(12, Q.ekrNo);
         Do("frames 60");
         Assert.DoesNotContain("İlk yük istasyonu", Show());   // not a first visit
         Do("tap 20", "frames 80");
         Gas(500);
         Assert.True(Q.hiz > 10f);
-        var mapPosBefore = F<Transform>(My, "cekiciYeriBut").localPosition;
+        var mapPosBefore = Field<Transform>(My, "cekiciYeriBut").localPosition;
         Do("tap 21", "frames 5");
         Assert.True(Find("ArkaFon").activeSelf);
-        Assert.False(F<Transform>(My, "mnOyun").gameObject.activeSelf);
+        Assert.False(Field<Transform>(My, "mnOyun").gameObject.activeSelf);
         Assert.True(Truck.GetComponent<Rigidbody>().isKinematic);
         Assert.True(Pref("Kyt65") > 0);
-        Assert.NotEqual(mapPosBefore, F<Transform>(My, "cekiciYeriBut").localPosition);
+        Assert.NotEqual(mapPosBefore, Field<Transform>(My, "cekiciYeriBut").localPosition);
         var held = Truck.position;
         Do("frames 60");
         Assert.Equal(held, Truck.position);
         Assert.Equal(1, InterstitialAd.ShowCount);
-        Assert.True(F<Transform>(My, "videoBut").gameObject.activeSelf);
+        Assert.True(Field<Transform>(My, "videoBut").gameObject.activeSelf);
     }
 
     [Fact]
@@ -177,17 +172,17 @@ public class MenuAndDrivingTests : GameTest
     {
         Game("Kyt52", -1, "Kyt61", 5000, "Kyt62", 200);
         Do("tap 29", "frames 30", "tap 20", "frames 30");
-        var start = F<Transform>(My, "calistirBut");
+        var start = Field<Transform>(My, "calistirBut");
         Assert.Same(My.ico[68], Icon(start));
         Do("frames 40");
         Assert.Same(My.ico[69], Icon(start));
         Assert.Equal(3, Q.start);
         float fuel = Q.yakit;
         Do("hold 1", "frames 500");
-        var speed = F<Text>(My, "hizTx").text;
+        var speed = Field<Text>(My, "hizTx").text;
         Assert.True(int.Parse(speed) > 15, speed);
         Assert.Contains(speed, Show());
-        Assert.True(F<int>(Phys, "vts") > 2);
+        Assert.True(Field<int>(Phys, "vts") > 2);
         Assert.True(Q.yakit < fuel);
         Assert.NotEqual(0f, Part("DevirMerkez").GetChild(0).localEulerAngles.z);
         Assert.NotEqual(0f, Part("HizMerkez").GetChild(0).localEulerAngles.z);
@@ -200,23 +195,23 @@ public class MenuAndDrivingTests : GameTest
         Assert.True(On(Part("LightGeriVites")));
         Gas(150);
         Assert.True(Q.hiz < -2f);
-        Assert.Equal(1, F<int>(Phys, "vts"));
+        Assert.Equal(1, Field<int>(Phys, "vts"));
         Do("hold 2", "frames 200", "release 2", "tap 22", "frames 5");
         Assert.False(On(Part("LightGeriVites")));
         Do("tap 19", "frames 5", "hold 1");
-        var hb = F<Transform>(My, "elFreniBut").GetComponent<RawImage>();
+        var hb = Field<Transform>(My, "elFreniBut").GetComponent<RawImage>();
         Assert.True(Seen(80, () => hb.color.Equals(Color.yellow)));
         Assert.True(Seen(40, () => hb.color.Equals(Color.red)));
         Assert.True(Math.Abs(Q.hiz) < 1f);
         Do("release 1", "tap 19", "frames 5");
         Assert.Equal(Color.white, hb.color);
         Do("hold 5", "frames 1");
-        Assert.True(F<AudioSource>(Phys, "korSesA").isPlaying);
+        Assert.True(Field<AudioSource>(Phys, "korSesA").isPlaying);
         Do("frames 5");
-        Assert.True(F<AudioSource>(Phys, "korSesB").isPlaying);
+        Assert.True(Field<AudioSource>(Phys, "korSesB").isPlaying);
         Do("release 5", "frames 1");
-        Assert.False(F<AudioSource>(Phys, "korSesB").isPlaying);
-        Assert.True(F<AudioSource>(Phys, "korSesC").isPlaying);
+        Assert.False(Field<AudioSource>(Phys, "korSesB").isPlaying);
+        Assert.True(Field<AudioSource>(Phys, "korSesC").isPlaying);
         Do("tap 20", "frames 40");
         Assert.Equal(0, Q.start);
         Assert.Same(My.ico[68], Icon(start));
@@ -229,7 +224,7 @@ public class MenuAndDrivingTests : GameTest
         Drive();
         var far = Part("LightFar");
         var trailer = Find("DorseYuk").GetComponentInChildren<DorseNitelikleri>();
-        var farBut = F<Transform>(My, "farBut");
+        var farBut = Field<Transform>(My, "farBut");
         Do("tap 40", "frames 5");
         Assert.True(On(far) && trailer.lightFar.activeSelf);
         Assert.Same(My.ico[25], Icon(farBut));
@@ -241,7 +236,7 @@ public class MenuAndDrivingTests : GameTest
 
         var left = Part("LightSinyalSol");
         var right = Part("LightSinyalSag");
-        var tick = F<AudioSource[]>(Phys, "sesler");
+        var tick = Field<AudioSource[]>(Phys, "sesler");
         Do("tap 41", "frames 2");
         Assert.True(Seen(30, () => On(left)) && Seen(30, () => !On(left)));
         Assert.True(Seen(30, () => trailer.lightSinyalSol.activeSelf));
@@ -250,7 +245,7 @@ public class MenuAndDrivingTests : GameTest
         Do("tap 41", "frames 30");
         Assert.False(Seen(60, () => On(left)));
         Do("tap 42", "frames 2");
-        var hazard = F<Transform>(My, "dortluBut").GetComponent<RawImage>();
+        var hazard = Field<Transform>(My, "dortluBut").GetComponent<RawImage>();
         Assert.True(Seen(60, () => On(left) && On(right) && hazard.color.Equals(Color.red)));
         Do("tap 42", "frames 5");
 
@@ -346,10 +341,10 @@ public class MenuAndDrivingTests : GameTest
         idle -= Q.yakit;
         Do("hold 1", "frames 500", "tap 25", "frames 2");   // about 20 km/h: no cruise
         Assert.InRange(Q.hiz, 10f, 31f);
-        Assert.Equal(300, F<int>(Phys, "sbtHiz"));
+        Assert.Equal(300, Field<int>(Phys, "sbtHiz"));
         Assert.Equal(Color.white, cruise.color);
         for (int i = 0; i < 30 && Q.hiz < 34f; i++) Do("frames 50");
-        int gear = F<int>(Phys, "vts");
+        int gear = Field<int>(Phys, "vts");
         Assert.True(gear >= 5, "gear " + gear);
         float burn = Q.yakit;
         Do("frames 100");
@@ -361,10 +356,10 @@ public class MenuAndDrivingTests : GameTest
         Do("frames 300");   // no gas: the speed is held
         Assert.InRange(Q.hiz, held - 3f, held + 3f);
         Do("hold 2", "frames 2");
-        Assert.Equal(300, F<int>(Phys, "sbtHiz"));
+        Assert.Equal(300, Field<int>(Phys, "sbtHiz"));
         Assert.Equal(Color.white, cruise.color);
         Do("frames 300", "release 2");
-        Assert.True(F<int>(Phys, "vts") < gear - 1);   // shifted down while slowing
+        Assert.True(Field<int>(Phys, "vts") < gear - 1);   // shifted down while slowing
     }
 
     [Fact]
@@ -372,7 +367,7 @@ public class MenuAndDrivingTests : GameTest
     {
         Game("Kyt52", -1, "Kyt61", 5000, "Kyt62", 300, "Kyt71", 1);   // arrow steering
         Drive();
-        Func<int> signal = () => F<int>(My, "sinyal");
+        Func<int> signal = () => Field<int>(My, "sinyal");
         Do("tap 41", "frames 2", "hold 3", "frames 8", "release 3", "frames 10");   // a small correction
         Assert.Equal(1, signal());
         Do("hold 4", "frames 30", "release 4", "frames 10");   // a turn the other way
@@ -380,7 +375,7 @@ public class MenuAndDrivingTests : GameTest
         Do("hold 3", "frames 30", "release 3", "frames 2");    // the turn it signalled
         Assert.Equal(0, signal());
         Assert.False(Seen(50, () => On(Part("LightSinyalSol"))));
-        Assert.Same(My.ico[21], Icon(F<Transform>(My, "solSinBut")));
+        Assert.Same(My.ico[21], Icon(Field<Transform>(My, "solSinBut")));
         Do("tap 43", "frames 2", "hold 4", "frames 30", "release 4", "frames 2");
         Assert.Equal(0, signal());
         Do("tap 42", "frames 2", "hold 3", "frames 30", "release 3", "hold 4", "frames 30", "release 4", "frames 2");
@@ -417,7 +412,7 @@ public class MenuAndDrivingTests : GameTest
         Drive();
         Assert.Equal(mode == 1 ? -300f : -1500f, Find("dirSaga").transform.localPosition.y);
         Assert.Equal(mode == 2, Input.gyro.enabled);
-        var wheels = F<WheelCollider[]>(Phys, "WelCol");
+        var wheels = Field<WheelCollider[]>(Phys, "WelCol");
         var steers = new List<float>();
         foreach (var way in new[] { "arrows", "tilt", "wheel" })
         {

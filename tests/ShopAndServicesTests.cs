@@ -18,8 +18,6 @@ public class ShopAndServicesTests : GameTest
         Game(new object[] { "Kyt9", 1, "Kyt52", -1, "Kyt62", 200 }.Concat(keys).ToArray());
     }
 
-    static MenuYonet My => Find("AracOrganize").GetComponent<MenuYonet>();
-    static T Field<T>(string name) => (T)typeof(MenuYonet).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(My);
     static ClickEkle Button(int gNo) => UnityEngine.Object.FindObjectsOfType<ClickEkle>().FirstOrDefault(c => c.gNo == gNo);
     static EgzDumani[] Emitters => UnityEngine.Object.FindObjectsOfType<EgzDumani>();
     static ParticleSystem Smoke(int dNo) => Emitters.First(e => e.dNo == dNo).GetComponent<ParticleSystem>();
@@ -63,17 +61,17 @@ public class ShopAndServicesTests : GameTest
         Assert.Contains("Mercedes Actros", shown);
         Assert.Contains("600</color> HP", shown);
         Do("tap 47", "frames 60");
-        int price = Field<int>("arFiyati");
+        int price = Field<int>(My, "arFiyati");
         Assert.Contains(price.ToString("### ### ###") + "</color> TL", Show());
         Do("tap 46", "frames 60");
         shown = Show();
         Assert.Contains("Purchase New Truck", shown);
         Assert.Contains("Current cash :\\nYour Truck :\\nNew Truck :\\nRemaining cash :", shown);
-        int cash = Field<int>("kazanc");
+        int cash = Field<int>(My, "kazanc");
         Assert.Contains(Tl(95000) + "\\n" + Tl(price) + "\\n" + Tl(cash + 95000 - price), shown);
         Do("tap 109", "frames 30");
         Assert.Contains("Do you confirm to purchase\\nthis truck for" + Tl(price) + "?", Show());
-        int bought = Field<int[]>("galCekNo")[1];
+        int bought = Field<int[]>(My, "galCekNo")[1];
         Do("tap 109", "frames 60");
         Assert.Equal(bought, Pref("Kyt50"));
         Assert.Equal(cash + 95000 - price, Pref("Kyt61"));
@@ -117,10 +115,9 @@ public class ShopAndServicesTests : GameTest
         Do("tap 69", "frames 5");
         Assert.Null(Find("AyarlarMenu"));
         Assert.Equal(new[] { 1, 3, -1, 30, 80 }, new[] { 71, 76, 77, 78, 79 }.Select(k => Pref("Kyt" + k)));
-        var traffic = typeof(mapManager).GetField("trafikYogunlugu", BindingFlags.NonPublic | BindingFlags.Instance);
-        Assert.Equal(3, traffic.GetValue(Find("YonetimMerkezi").GetComponent<mapManager>()));
+        Assert.Equal(3, Field<int>(Find("YonetimMerkezi").GetComponent<mapManager>(), "trafikYogunlugu"));
         Do("tap 29", "frames 10");
-        var clock = Field<Text>("saat");
+        var clock = Field<Text>(My, "saat");
         string time = clock.text;
         Do("frames 600");
         Assert.Equal(time, clock.text);   // two game minutes later: the clock stands still
@@ -234,7 +231,7 @@ public class ShopAndServicesTests : GameTest
         Play("Kyt61", cash, "Kyt65", metres);
         EnterShowroom();
         Do("tap 46", "frames 60");
-        int price = Field<int>("arFiyati");
+        int price = Field<int>(My, "arFiyati");
         var shown = Show();
         Assert.Contains(enough ? "Purchase New Truck" : "Not enough money", shown);
         Assert.Contains(Tl(tradeIn) + "\\n" + Tl(price) + "\\n" + (enough ? Tl(cash + tradeIn - price) : "-"), shown);
@@ -258,8 +255,8 @@ public class ShopAndServicesTests : GameTest
         foreach (var step in expected.Split('|'))
         {
             Do("tap 87", "frames 5");
-            Assert.Equal(step.TrimEnd('+'), Field<Text>("cusText").text);
-            Assert.Equal(step.EndsWith("+"), Field<Transform>("customAlBut").gameObject.activeSelf);
+            Assert.Equal(step.TrimEnd('+'), Field<Text>(My, "cusText").text);
+            Assert.Equal(step.EndsWith("+"), Field<Transform>(My, "customAlBut").gameObject.activeSelf);
         }
     }
 
@@ -323,8 +320,8 @@ public class ShopAndServicesTests : GameTest
     public void SettingsSlidersStartFromTheSavedValue(int saved, float slider)
     {
         Play("Kyt78", saved, "Kyt79", saved);
-        Assert.Equal(slider, Field<Transform>("sesKont").GetComponent<Slider>().value, 3);
-        Assert.Equal(slider, Field<Transform>("dirKont").GetComponent<Slider>().value, 3);
+        Assert.Equal(slider, Field<Transform>(My, "sesKont").GetComponent<Slider>().value, 3);
+        Assert.Equal(slider, Field<Transform>(My, "dirKont").GetComponent<Slider>().value, 3);
     }
 
     // Interstitials: at most one a minute (the minute counted from the show being scheduled), none in the first

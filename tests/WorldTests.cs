@@ -15,7 +15,6 @@ public class WorldTests : GameTest
     static Vector3 MapPos(Transform t) => t.position - Map.getOffset();
     static string[] Roots(string prefix) => Engine.RootObjects.Select(g => g.name).Where(n => n.StartsWith(prefix)).OrderBy(n => n).ToArray();
     static carIntelligence[] Cars => UnityEngine.Object.FindObjectsOfType<carIntelligence>().Where(c => c.transform.position.y > -1f).ToArray();
-    static object Get(object o, string field) => o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
     static object Call(object o, string method) => o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, null);
     static void Until(float time) { while (Time.time < time) Engine.Frame(); }
 
@@ -211,7 +210,7 @@ public class WorldTests : GameTest
         for (int i = 0; i < taps; i++) Do("tap 61", "frames 5");
         Assert.Equal(saved, Pref("Kyt76"));
         for (int i = 0; i < 60; i++) Call(Map, "trafficController");
-        Assert.Equal(cap, (int)Get(Map, "totalNumCars"));
+        Assert.Equal(cap, Field<int>(Map, "totalNumCars"));
         int cars = UnityEngine.Object.FindObjectsOfType<carIntelligence>().Length;
         Call(Map, "trafficController");
         Assert.Equal(cars, UnityEngine.Object.FindObjectsOfType<carIntelligence>().Length);
@@ -227,7 +226,7 @@ public class WorldTests : GameTest
         int before = UnityEngine.Object.FindObjectsOfType<carIntelligence>().Length;
         while (UnityEngine.Object.FindObjectsOfType<carIntelligence>().Length <= before) Engine.Frame();
         Do("frames 1", "tap 21", "frames 1000");
-        Assert.Equal(UnityEngine.Object.FindObjectsOfType<carIntelligence>().Length, (int)Get(Map, "totalNumCars"));
+        Assert.Equal(UnityEngine.Object.FindObjectsOfType<carIntelligence>().Length, Field<int>(Map, "totalNumCars"));
     }
 
     [Fact]
@@ -281,7 +280,7 @@ public class WorldTests : GameTest
             for (int k = 0; k < 25 && car.currentRoadID == 18; k++) car.getNextPoint();
             chosen.Add(car.currentRoadID);
             Assert.Equal(0, car.currentRoadSegment);   // each road is entered at its node-5 end
-            Assert.Equal(car.currentRoadID == 5 ? 20f : 0f, (float)Get(car, "hedefHiz"));   // a turn stops the car first
+            Assert.Equal(car.currentRoadID == 5 ? 20f : 0f, Field<float>(car, "hedefHiz"));   // a turn stops the car first
         }
         int turn = lane == 1 ? west : east, straight = chosen.Count(r => r == 5), turned = chosen.Count(r => r == turn);
         Assert.Equal(30, straight + turned);
