@@ -28,11 +28,11 @@ public static class Player
         switch (cmd)
         {
             case "tap":
-                var c = Active<ClickEkle>().FirstOrDefault(b => b.gNo == Int(a[0]));
+                var c = Active<ClickEkle>().FirstOrDefault(b => b.gNo == Int(a[0]) && OnScreen(b.transform));
                 return c == null ? "no active button " + a[0] : Event(() => c.OnPointerDown(new PointerEventData(null)));
             case "hold":
             case "release":
-                var p = Active<PressEkle>().FirstOrDefault(b => b.pNo == Int(a[0]));
+                var p = Active<PressEkle>().FirstOrDefault(b => b.pNo == Int(a[0]) && OnScreen(b.transform));
                 if (p == null) return "no active control " + a[0];
                 return Event(() => { if (cmd == "hold") p.OnPointerDown(new PointerEventData(null)); else p.OnPointerUp(new PointerEventData(null)); });
             case "type":
@@ -86,6 +86,17 @@ public static class Player
 
     static IEnumerable<T> Active<T>() where T : Behaviour =>
         Walk().SelectMany(g => g.GetComponents<T>()).Where(b => b.enabled);
+
+    // A finger reaches a control only where it lies at least partly on the 1280 x 800 screen: its position on the
+    // canvas, plus or minus half its size, within +-640 x +-400 (the game hides some buttons by moving them off).
+    static bool OnScreen(Transform t)
+    {
+        var canvas = t;
+        while (canvas.parent != null) canvas = canvas.parent;
+        Vector3 p = canvas.InverseTransformPoint(t.position), s = t.lossyScale, rs = canvas.lossyScale;
+        Vector2 size = t is RectTransform r ? r.sizeDelta : Vector2.zero;
+        return Mathf.Abs(p.x) - Mathf.Abs(size.x * s.x / rs.x) / 2f <= 640f && Mathf.Abs(p.y) - Mathf.Abs(size.y * s.y / rs.y) / 2f <= 400f;
+    }
 
     // The event system logs what a handler throws and goes on.
     static string Event(Action act)

@@ -37,6 +37,7 @@ public static class Scenes
         Ui("Canvas", null);
         Obj("Klavuz", null, typeof(KlvAnim));
         Obj("Ok", Obj("JointOku", null, typeof(KamerayaBak)).transform);
+        Obj("TestAraci", null, typeof(objectController));   // the developer's test controller: W, A, D
 
         var my = Organizer(true);
         var ay = my.gameObject.AddComponent<AraclariYap>();
@@ -101,7 +102,10 @@ public static class Scenes
         return my;
     }
 
-    // Truck i: KamyonNitelikleri (own defaults), body collider, the children the scripts find by name.
+    // Truck i: KamyonNitelikleri (truck 0 with its defaults, the others with placeholder makes, powers and
+    // prices; the speed needle turned by the speed in km/h), body collider, the children the scripts find by name.
+    static readonly int[] TruckPowers = { 600, 480, 540, 750 }, TruckPrices = { 100000, 85000, 120000, 150000 };
+
     static Transform Truck(int i)
     {
         var g = P("Kamyon" + i, typeof(KamyonNitelikleri), typeof(BoxCollider));
@@ -110,6 +114,10 @@ public static class Scenes
         box.center = new Vector3(0f, 1.2f, 0f);   // from 0.4 to 3.6 above the road: seen by traffic rays
         box.size = new Vector3(2.5f, 3.6f, 6.5f);
         var kn = g.GetComponent<KamyonNitelikleri>();
+        if (i > 0) { kn.marka = "Kamyon" + i; kn.model = "Y" + TruckPowers[i]; }
+        kn.aracGucu = TruckPowers[i];
+        kn.aracFiyati = TruckPrices[i];
+        kn.GostergeHizYuz = 100f;
         kn.colorChangingParts = new[] { Obj("Kabin", t, typeof(Renderer)) };
         kn.colorArray = new[] { Color.white, Color.red, Color.blue, Color.yellow };
         Obj("Direksiyon", t);
@@ -306,7 +314,8 @@ public static class Scenes
         return Done(g);
     }
 
-    // Showroom: "Showroom" turned -74 degrees, so that a bought truck (+74) faces north, and placed so that
+    // Showroom: "Showroom" turned -74 degrees, so that a bought truck (+74) faces north, 0.2 low, so that it
+    // stands as high as the start truck (+0.2 MenuYonet.alimiGerceklestir, +0.8 AraclariYap), and placed so that
     // the sixth of the ten spots a bought truck is put on (33.5 right, -6 + 5 * 3.58 forward of it,
     // MenuYonet.alimiGerceklestir) lies in the lane; its three platforms east of the road. A sensor trigger
     // reaching into the lane above the height of traffic cars, with ShowroomSensor and the doors.
@@ -315,7 +324,7 @@ public static class Scenes
         var g = P("Galeri");
         var sh = Obj("Showroom", g.transform).transform;
         sh.localEulerAngles = new Vector3(0f, -74f, 0f);
-        sh.localPosition = new Vector3(Lane, 0f, 0f) - sh.localRotation * new Vector3(33.5f, 0f, 11.9f);
+        sh.localPosition = new Vector3(Lane, -0.2f, 0f) - sh.localRotation * new Vector3(33.5f, 0f, 11.9f);
         for (int i = 0; i < 3; i++)
         {
             var p = Obj("Platform" + i, sh).transform;

@@ -1965,6 +1965,7 @@ public class MenuYonet : MonoBehaviour
     void customSegment()
     {
         cusNo = qq.gorNo - 70;
+        cusFiyati = 0;
         cusCont.kaydaDon();
         customSec(true);
         if (cusNo < 12) camPozisyonlar();
@@ -1991,11 +1992,9 @@ public class MenuYonet : MonoBehaviour
             kaydet(61, kazanc);
         }
 
-        // A price of −1 means removal. Messages 10/11 and 6 all call sadeceMetinA, so the later
-        // call replaces that text.
+        // A price of −1 means removal.
         if (cusFiyati == -1) mesajMetni(10);
-
-        if (cusNo > 2 && cusNo < 5) mesajMetni(11);
+        else if (cusNo > 2 && cusNo < 5) mesajMetni(11);
         else mesajMetni(6);
 
         mesajButonlariSet(0, -60, false);
@@ -2124,10 +2123,10 @@ public class MenuYonet : MonoBehaviour
 
         cusText.text = t;
         // Text parts (3, 4) keep the buy button so the text can be edited even when the item is
-        // not bought.
+        // not bought, but no part keeps it for a price above the player's cash.
         if (cusFiyati > kazanc || cusFiyati == 0 || cusFiyati == -2)
         {
-            if (cusNo != 3 && cusNo != 4) customAlBut.gameObject.SetActive(false);
+            if ((cusNo != 3 && cusNo != 4) || cusFiyati > kazanc) customAlBut.gameObject.SetActive(false);
             else customAlBut.gameObject.SetActive(true);
         }
         else customAlBut.gameObject.SetActive(true);

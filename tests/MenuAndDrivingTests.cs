@@ -416,7 +416,8 @@ public class MenuAndDrivingTests : GameTest
         var steers = new List<float>();
         foreach (var way in new[] { "arrows", "tilt", "wheel" })
         {
-            if (way == "arrows") Do("hold 4", "frames 20");
+            if (way == "arrows") Assert.Equal(mode == 1 ? "" : "no active control 4", Player.Do("hold 4"));   // off the screen unless chosen
+            if (way == "arrows") Do("frames 20");
             if (way == "tilt") Do("tilt 0.3", "frames 20");
             if (way == "wheel")
             {   // a finger turns the wheel (centre 185,160 on the screen) clockwise from its top
@@ -431,7 +432,8 @@ public class MenuAndDrivingTests : GameTest
                 Assert.True(wheels[1].steerAngle > wheels[0].steerAngle && wheels[0].steerAngle > 0f, $"{wheels[0].steerAngle} {wheels[1].steerAngle}");
                 Assert.NotEqual(0f, Part("Direksiyon").localEulerAngles.z);
             }
-            Do("release 4", "tilt 0", "touch 0 185 20 Ended", "frames 80");
+            Player.Do("release 4");
+            Do("tilt 0", "touch 0 185 20 Ended", "frames 80");
             Assert.InRange(Q.cr2, -0.05f, 0.05f);
         }
         Assert.Equal(new[] { mode == 1, mode == 2, mode == 0 }, steers.Select(a => a > 2f));

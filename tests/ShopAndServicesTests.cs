@@ -52,17 +52,18 @@ public class ShopAndServicesTests : GameTest
     [Fact]
     public void Job17_ShowroomVisitBuysTruckWithTradeIn()
     {
-        Play("Kyt61", 20000);
+        Play("Kyt61", 80000);
         WaitForAnalytics();
         DriveToShowroom();
         Assert.Contains("Visit Showroom", Show());
-        Do("tap 109", "frames 60");
-        var shown = Show();
-        Assert.Contains("Mercedes Actros", shown);
-        Assert.Contains("600</color> HP", shown);
-        Do("tap 47", "frames 60");
+        Do("tap 109", "frames 60", "tap 47", "frames 60");
+        var offered = Find("GlCekici1").GetComponentInChildren<KamyonNitelikleri>();   // the second platform's truck
         int price = Field<int>(My, "arFiyati");
-        Assert.Contains(price.ToString("### ### ###") + "</color> TL", Show());
+        Assert.Equal(offered.aracFiyati, price);
+        var shown = Show();
+        Assert.Contains(offered.marka + " " + offered.model, shown);
+        Assert.Contains(offered.aracGucu + "</color> HP", shown);
+        Assert.Contains(price.ToString("### ### ###") + "</color> TL", shown);
         Do("tap 46", "frames 60");
         shown = Show();
         Assert.Contains("Purchase New Truck", shown);
@@ -77,6 +78,9 @@ public class ShopAndServicesTests : GameTest
         Assert.Equal(cash + 95000 - price, Pref("Kyt61"));
         Assert.NotNull(Find("Cekici" + bought));
         Assert.Null(Find("Cekici0"));
+        float z = Truck.position.z;
+        Do("release 2", "hold 1", "frames 300");   // the bought truck starts its engine itself and drives off
+        Assert.True(Truck.position.z > z + 10f && int.Parse(Field<Text>(My, "hizTx").text) > 10, Truck.position.z + " " + Field<Text>(My, "hizTx").text);
         var sent = FirebaseAnalytics.LoggedEvents.Select(e => e.ParameterName + "=" + e.Value).ToList();
         Assert.Contains("GaleriyeGirdi=0", sent);
         Assert.Contains("YeniCekiciAldi=" + bought, sent);
@@ -207,11 +211,12 @@ public class ShopAndServicesTests : GameTest
         var door = Find("Kapi1").transform;
         Do("frames 200");
         Assert.InRange(door.localEulerAngles.z, 80f, 90f);   // open while the truck is in the showroom's trigger
-        var needle = Find("HizEkrani").transform.parent.GetChild(0);   // stopped: the readout has caught up with the needle
-        Assert.Equal(Mathf.Round(needle.localEulerAngles.z).ToString(), Find("HizEkrani").GetComponent<TextMesh>().text);
         Do("release 2", "hold 1", "frames 600");
         Assert.InRange(door.localEulerAngles.z, 0f, 10f);    // closed once it has left
-        var dev = new GameObject("Test", typeof(objectController)).transform;
+        Do("release 1", "frames 100");   // coasting: the speed is held
+        int speed = int.Parse(Field<Text>(My, "hizTx").text), readout = int.Parse(Find("HizEkrani").GetComponent<TextMesh>().text);
+        Assert.True(speed > 15 && Math.Abs(speed - readout) <= 1, speed + " " + readout);   // the digital readout reads the speed
+        var dev = Find("TestAraci").transform;   // the developer's test controller in the scene
         for (int i = 0; i < 10; i++) Do("key w", "frames 1");
         for (int i = 0; i < 5; i++) Do("key d", "frames 1");
         Assert.Equal(4.2f, dev.position.z, 2);
@@ -222,9 +227,9 @@ public class ShopAndServicesTests : GameTest
 
     // Trade-in: the list price less half of it per 100,000 km driven, clamped to 30-95%; it counts toward the new price.
     [Theory]
-    [InlineData(0, 10000, 95000, true)]
+    [InlineData(0, 30000, 95000, true)]
     [InlineData(50000000, 0, 75000, false)]
-    [InlineData(50000000, 30000, 75000, true)]
+    [InlineData(50000000, 50000, 75000, true)]
     [InlineData(300000000, 60000, 30000, false)]
     public void TradeInValueClampedAndCountedTowardThePrice(int metres, int cash, int tradeIn, bool enough)
     {
@@ -258,6 +263,23 @@ public class ShopAndServicesTests : GameTest
             Assert.Equal(step.TrimEnd('+'), Field<Text>(My, "cusText").text);
             Assert.Equal(step.EndsWith("+"), Field<Transform>(My, "customAlBut").gameObject.activeSelf);
         }
+    }
+
+    // The garage charges only what is bought: opening a category clears the last price shown (the windshield sign,
+    // bought at once, was charged the part browsed before), no category sells above the cash, a removal says so.
+    [Theory]
+    [InlineData(10000, 0, "tap 78|tap 87|tap 88|tap 73", true, "Done")]
+    [InlineData(0, 0, "tap 73|tap 87", false, "(Not enough money!)")]
+    [InlineData(10000, 2, "tap 71|tap 87|tap 87", true, "Item removed")]
+    public void GarageChargesOnlyWhatIsBought(int cash, int owned, string taps, bool buys, string shown)
+    {
+        Play("Kyt61", cash, "Aksesuarruzgarlik", owned);
+        Do("tap 15", "frames 10", "tap 109", "frames 30");
+        foreach (var tap in taps.Split('|')) Do(tap, "frames 5");
+        Assert.Equal(buys, Tapped(89));
+        Do("frames 30");
+        Assert.Contains(shown, Show());
+        Assert.Equal(cash, Pref("Kyt61"));
     }
 
     // Issue 6 item 3: the chosen category button turns green and is white again after reset (88) and after buying (89).
