@@ -416,8 +416,11 @@ public class MenuAndDrivingTests : GameTest
         var steers = new List<float>();
         foreach (var way in new[] { "arrows", "tilt", "wheel" })
         {
-            if (way == "arrows") Assert.Equal(mode == 1 ? "" : "no active control 4", Player.Do("hold 4"));   // off the screen unless chosen
-            if (way == "arrows") Do("frames 20");
+            if (way == "arrows")
+            {   // the arrows lie off the screen unless chosen
+                Assert.Equal(mode == 1 ? "" : "no active control 4", Player.Do("hold 4"));
+                Do("frames 20");
+            }
             if (way == "tilt") Do("tilt 0.3", "frames 20");
             if (way == "wheel")
             {   // a finger turns the wheel (centre 185,160 on the screen) clockwise from its top
