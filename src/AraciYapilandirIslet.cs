@@ -811,8 +811,8 @@ public class AraciYapilandirIslet : MonoBehaviour
 		js.spring = YayKuvveti;
 		js.damper = DmpKuvveti;
 		// The front colliders rest at half travel, shifted by half the simulated offset, so
-		// acceleration and braking tilt the cab.
-		js.targetPosition = d1 + posY * 0.5f;
+		// acceleration and braking tilt the cab. The target is a fraction of the travel.
+		js.targetPosition = (d1 + posY * 0.5f) / yayBoyu;
 
 		WelCol[0].suspensionSpring = js;
 		WelCol[1].suspensionSpring = js;
@@ -835,9 +835,9 @@ public class AraciYapilandirIslet : MonoBehaviour
 	void suspan(int supansiyonNo)
 	{
 		// Levels 0 to 3 give travel 0.16 to 0.28 and damp 0.95 to 0.98. For example, level 2 gives
-		// travel 0.24, target 0.12 and damp 0.97.
+		// travel 0.24, target half of it (0.5, a fraction of the travel) and damp 0.97.
 		yayBoyu = 0.16f + 0.04f * supansiyonNo;
-		targetPos = yayBoyu * 0.5f;
+		targetPos = 0.5f;
 		damp = 0.95f + 0.01f * supansiyonNo;
 	}
 
@@ -897,7 +897,7 @@ public class AraciYapilandirIslet : MonoBehaviour
 	void devirSesDuman(float min, float ex)
 	{
 		motorSesi.pitch = pitMin * min + pitMax * mDev;
-		motorSesi.volume = qq.sesSev * Mathf.Lerp(motorSesi.volume, qq.camModu * .5f * (.4f + .6f * mDev + ex), 0.1f);
+		motorSesi.volume = Mathf.Lerp(motorSesi.volume, qq.sesSev * qq.camModu * .5f * (.4f + .6f * mDev + ex), 0.1f);
 		// Sends the rev level, offset by 1.1, to qq.dmn. Stop paths set it to 0.2.
 		qq.dmn = mDev + 1.1f;
 	}

@@ -299,7 +299,7 @@ rbd.interpolation = RigidbodyInterpolation.Interpolate;
             dst = -2*YayBoyu; d1 = 0f;
          }
 
-         MesTrs[n].localPosition = WelPiv[n].localPosition+tUp*dst;
+         MesTrs[n].localPosition = WelPiv[n].localPosition+Vector3.up*dst;
 
          if (d1 == 100f)
             tekHz[n] = Mathf.Lerp(tekHz[n], rbHizi, 0.3f);

@@ -81,7 +81,7 @@ public class EgzDumani : MonoBehaviour
 	{
 		// fs maps dmn 1..2 onto 0..1. For example, dmn 1.5 gives fs 0.5, speed 8 and rate 25+ar.
 		float fs=Mathf.Clamp01 (qq.dmn-1f);
-		mm.startLifetime=Mathf.Clamp (-0.3f, 0.2f, 1f);
+		mm.startLifetime=Mathf.Clamp (fs-0.3f, 0.2f, 1f);
 		mm.startSpeed=6f+4f*fs;
 		parSis.emissionRate=50f*fs+ar;
 	}

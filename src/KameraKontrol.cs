@@ -394,7 +394,7 @@ public class KameraKontrol : MonoBehaviour {
       naviBegin = false;
    	// Starting angle from the vertical: height 5 and distance 14 give about 70 degrees.
    	dikeyAci = 90f - Mathf.Atan(height/distance)*Mathf.Rad2Deg;
-      naviM = new Vector2(0.5f*Screen.width, 0.28f*Screen.height);
+      naviM = tcPos(new Vector2(0.5f*Screen.width, 0.28f*Screen.height));
 	}
 
 	Vector2 tcPos(Vector2 n) {

@@ -2529,6 +2529,7 @@ public class MenuYonet : MonoBehaviour
         int k1 = oku(65);
         int k2 = oku(66);
         k1 += k2;
+        topMt = 0;
         kayitA(65, 0);
         kayitA(66, k1);
         PlayerPrefs.Save();
@@ -2572,7 +2573,8 @@ public class MenuYonet : MonoBehaviour
     {
         alternatif += d;
 
-        // Wraps around, then steps past loads already taken (−1) in the direction of travel.
+        // Wraps around, then steps past loads already taken (−1) in the direction of travel. With
+        // every load taken there is none to show, and the choice closes as its back button does.
         if (alternatif > dorSys - 1) alternatif = 0;
         if (alternatif < 0) alternatif = dorSys - 1;
 
@@ -2581,6 +2583,7 @@ public class MenuYonet : MonoBehaviour
         if (drsTipId < 0)
         {
             if (d == 0) d = 1;
+            if (System.Array.TrueForAll(dorseler, y => y < 0)) { oyunSahnesineDon(); return; }
             alterYukGoster(d);
             return;
         }

@@ -116,8 +116,8 @@ public class RoadGenerator : MonoBehaviour
 
 
         // One step per 8 units of control-polygon length, truncated: legs of 40 and 24 give 64 / 8
-        // = 8 steps and 9 samples. Under 8 units gives 0 steps.
-        yolParcaSayisi = (int)(((yol3Nokta[0] - yol3Nokta[1]).magnitude + (yol3Nokta[1] - yol3Nokta[2]).magnitude)/8);
+        // = 8 steps and 9 samples. Under 8 units still gives 1 step.
+        yolParcaSayisi = Mathf.Max(1, (int)(((yol3Nokta[0] - yol3Nokta[1]).magnitude + (yol3Nokta[1] - yol3Nokta[2]).magnitude)/8));
 
         yolProsesiniCalistir(yolTipi);
     }
@@ -503,10 +503,9 @@ public class RoadGenerator : MonoBehaviour
         if (objID == 91)        //Üç yönlü tabela
         {
             // 'x' separates direction groups and ',' separates lines within a group, shown one per
-            // line. Empty groups are dropped and later ones shift down, and a lowercase x can't
-            // appear in a name. One group fills only the straight sign; otherwise left, straight
-            // and right are read.
-            string[] yonler = extraInfo.Split(new char[] { 'x' }, StringSplitOptions.RemoveEmptyEntries);
+            // line. An empty group leaves its sign blank, and a lowercase x can't appear in a name.
+            // One group fills only the straight sign; otherwise left, straight and right are read.
+            string[] yonler = extraInfo.Split(new char[] { 'x' }, StringSplitOptions.None);
             if (yonler.Length == 1)
             {
                 sideObj.Find("DuzYon").GetComponentInChildren<TextMesh>().text = string.Join("\n", yonler[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
@@ -524,7 +523,7 @@ public class RoadGenerator : MonoBehaviour
         }
         else if (objID == 92)       //Çift yönlü tabela
         {
-            string[] yonler = extraInfo.Split(new char[] { 'x' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] yonler = extraInfo.Split(new char[] { 'x' }, StringSplitOptions.None);
 
             string[] solYon = yonler[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             string[] sagYon = yonler[1].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -534,7 +533,7 @@ public class RoadGenerator : MonoBehaviour
         }
         else if (objID == 93)       //Düzgit - Sağgit tabelası
         {
-            string[] yonler = extraInfo.Split(new char[] { 'x' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] yonler = extraInfo.Split(new char[] { 'x' }, StringSplitOptions.None);
 
             string[] duzYon = yonler[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             string[] sagYon = yonler[1].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -544,7 +543,7 @@ public class RoadGenerator : MonoBehaviour
         }
         else if (objID == 94)       //Solgit - Düzgit tabelası
         {
-            string[] yonler = extraInfo.Split(new char[] { 'x' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] yonler = extraInfo.Split(new char[] { 'x' }, StringSplitOptions.None);
 
             string[] solYon = yonler[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             string[] duzYon = yonler[1].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -554,7 +553,7 @@ public class RoadGenerator : MonoBehaviour
         }
         else if (objID == 95)       //Şehirlerarası bilgi levhası
         {
-            string[] bilgiler = extraInfo.Split(new char[] { 'x' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] bilgiler = extraInfo.Split(new char[] { 'x' }, StringSplitOptions.None);
             string[] sehir = bilgiler[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             string[] mesafe = bilgiler[1].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
@@ -563,7 +562,7 @@ public class RoadGenerator : MonoBehaviour
         }
         else if (objID == 96)       //Şehir Adı ve Nüfus
         {
-            string[] bilgiler = extraInfo.Split(new char[] { 'x' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] bilgiler = extraInfo.Split(new char[] { 'x' }, StringSplitOptions.None);
             string[] nufus = bilgiler[1].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
             // The city name is upper-cased with the current culture's rules.

@@ -94,7 +94,7 @@ public class carIntelligence : MonoBehaviour
         // Rotating the lane offset vector by 90 degrees gives the travel direction along the road.
         Vector2 temp = rotateVector(curSegmentDir, 90f);
         transform.rotation = Quaternion.LookRotation(new Vector3(temp.x, 0, temp.y));
-        float desAngle = transform.eulerAngles.y - userCar.eulerAngles.y;
+        float desAngle = Mathf.DeltaAngle(userCar.eulerAngles.y, transform.eulerAngles.y);
         // Cars roughly facing the player's heading are turned around half the time, flipping yon
         // and rebuilding the curve.
         if (Mathf.Abs(desAngle) < 60 && Random.Range(0f, 1f) < 0.5f)
@@ -213,9 +213,9 @@ public class carIntelligence : MonoBehaviour
 
     void TekrarHareketEt()
     {
-        // Recovers only when nearly still and roughly upright; Euler x and z are 0..360, so tilts
-        // just below 360 count as over 30.
-        if (carRB.velocity.magnitude < 0.1f  && Mathf.Abs(transform.eulerAngles.x) + Mathf.Abs(transform.eulerAngles.z) < 30)
+        // Recovers only when nearly still and roughly upright; Euler x and z are 0..360, so they
+        // are read as signed tilts (359 as -1).
+        if (carRB.velocity.magnitude < 0.1f  && Mathf.Abs(Mathf.DeltaAngle(0, transform.eulerAngles.x)) + Mathf.Abs(Mathf.DeltaAngle(0, transform.eulerAngles.z)) < 30)
         {
             layerMask = ~((1 << 8) | (1 << 9));
             carpti = false;

@@ -84,6 +84,21 @@ public class CargoAndFuelTests : GameTest
         Assert.Equal(gap, Truck.position.z - trailer.position.z, 1);
     }
 
+    // With every load at the station taken (taken and cancelled, one after another), the load choice has none to show
+    // and closes at once.
+    [Fact]
+    public void AllLoadsTakenLeavesTheChoiceEmpty()
+    {
+        Game("Kyt52", -1, "Kyt61", 5000, "Kyt62", 300);
+        Drive();
+        StopAt(() => Truck.position.z, 32f);
+        Do("frames 220");
+        Array.Fill(Field<int[]>(My, "dorseler"), -1);
+        Do("tap 111", "frames 10");
+        Assert.Equal(12, Q.ekrNo);
+        Assert.StartsWith("no active", Player.Do("tap 46"));   // no "take this" with nothing chosen
+    }
+
     [Fact]
     public void Job14_ParkingInTheDeliverySlotAtCity6PaysFreightAndBonus()
     {

@@ -272,6 +272,11 @@ public class MenuAndDrivingTests : GameTest
         for (int x = 660; x <= 840; x += 20) Do($"touch 0 {x} 500 Moved", "frames 1");
         Do("touch 0 840 500 Ended", "frames 30");
         Assert.True(Mathf.Abs(Mathf.DeltaAngle(yaw, cam.eulerAngles.y)) > 5f, "drag turns the camera");
+        yaw = cam.eulerAngles.y;
+        Do("touch 0 640 100 Began", "frames 1");
+        for (int x = 660; x <= 840; x += 20) Do($"touch 0 {x} 100 Moved", "frames 1");
+        Do("touch 0 840 100 Ended", "frames 30");
+        Assert.True(Mathf.Abs(Mathf.DeltaAngle(yaw, cam.eulerAngles.y)) > 5f, "a drag low on the screen turns it too");
         Do("touch 0 600 500 Began", "frames 1", "touch 0 600 500 Stationary", "touch 1 680 500 Began", "frames 1");
         for (int x = 720; x <= 1000; x += 40) Do("touch 0 600 500 Stationary", $"touch 1 {x} 500 Moved", "frames 1");
         Do("touch 0 600 500 Ended", "touch 1 1000 500 Ended", "frames 30");
@@ -400,6 +405,17 @@ public class MenuAndDrivingTests : GameTest
         Assert.Equal(new[] { normal, 2 * normal, normal, normal, 2 * normal, normal }, seen.Select(s => s.Item2));
         Assert.Equal((1000f, 95f), (seen[4].Item3, seen[4].Item4));
         Assert.Equal((200f, 112f), (seen[3].Item3, seen[3].Item4));
+    }
+
+    // The springs' target is a fraction of the travel: the rear wheels rest at half of it, the front ones near half.
+    [Fact]
+    public void SpringsRestNearHalfTravel()
+    {
+        Game("Kyt52", -1, "Kyt61", 5000, "Kyt62", 300);
+        Drive();
+        var wheels = Field<WheelCollider[]>(Truck.GetComponent<AraciYapilandirIslet>(), "WelCol");
+        Assert.Equal(0.5f, wheels[2].suspensionSpring.targetPosition, 3);
+        Assert.InRange(wheels[0].suspensionSpring.targetPosition, 0.3f, 0.7f);
     }
 
     [Theory]

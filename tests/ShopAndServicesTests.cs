@@ -1,5 +1,6 @@
 // Jobs 17-24 (showroom, tuning garage, settings, ads, rate/privacy, analytics, exhaust, scene parts) and the rules they rest on.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -81,6 +82,8 @@ public class ShopAndServicesTests : GameTest
         float z = Truck.position.z;
         Do("release 2", "hold 1", "frames 300");   // the bought truck starts its engine itself and drives off
         Assert.True(Truck.position.z > z + 10f && int.Parse(Field<Text>(My, "hizTx").text) > 10, Truck.position.z + " " + Field<Text>(My, "hizTx").text);
+        Do("tap 21", "frames 5");
+        Assert.InRange(Pref("Kyt65"), 1, 1000);   // the map saves only the new truck's own distance
         var sent = FirebaseAnalytics.LoggedEvents.Select(e => e.ParameterName + "=" + e.Value).ToList();
         Assert.Contains("GaleriyeGirdi=0", sent);
         Assert.Contains("YeniCekiciAldi=" + bought, sent);
@@ -346,6 +349,23 @@ public class ShopAndServicesTests : GameTest
         Assert.Equal(slider, Field<Transform>(My, "dirKont").GetComponent<Slider>().value, 3);
     }
 
+    // The engine's volume settles at the sound setting times its level: at half the setting, half the volume.
+    [Fact]
+    public void EngineVolumeFollowsTheSoundSetting()
+    {
+        Play();
+        var volumes = new List<float>();
+        foreach (var slider in new[] { "1", "0.375" })
+        {
+            Do("tap 23", "frames 5", "slide 0 " + slider, "tap 69", "frames 5");
+            Drive();
+            Do("frames 300");
+            volumes.Add(Field<AudioSource>(Truck.GetComponent<AraciYapilandirIslet>(), "motorSesi").volume);
+            Do("tap 21", "frames 5");
+        }
+        Assert.InRange(volumes[1] / volumes[0], 0.45f, 0.55f);
+    }
+
     // Interstitials: at most one a minute (the minute counted from the show being scheduled), none in the first
     // minute of a first launch (IlkReklam unset); the show comes 0.8 s after the call.
     [Theory]
@@ -414,6 +434,8 @@ public class ShopAndServicesTests : GameTest
         Assert.Equal(pipes, string.Join(" ", onTruck.Select(e => e.dNo + ":" + e.transform.localPosition.z.ToString("0.##") + ":" + Mathf.Round(e.transform.localEulerAngles.y))));
         Assert.All(onTruck, e => Assert.True(e.GetComponent<ParticleSystem>().emissionRate > 0f));
         Assert.All(Emitters.Except(onTruck), e => Assert.False(e.GetComponent<ParticleSystem>().emission.enabled));
+        Do("hold 1", "frames 100");   // under load the smoke lives longer than the 0.2 floor
+        Assert.All(onTruck, e => Assert.True(e.GetComponent<ParticleSystem>().main.startLifetime.constant > 0.2f));
     }
 
     // After buying a truck 1-3 its pipe (dNo 1) moves onto it: from truck 0 the emitters sit at the scene root, from

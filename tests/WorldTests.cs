@@ -216,6 +216,21 @@ public class WorldTests : GameTest
         Assert.Equal(cars, UnityEngine.Object.FindObjectsOfType<carIntelligence>().Length);
     }
 
+    // A crashed car at rest with a slight tilt below 0 (359 degrees) counts as upright and is put back on its way.
+    [Fact]
+    public void CrashedCarAtRestTiltedJustUnderZeroDrivesOn()
+    {
+        Game();
+        Drive();
+        var car = Cars.First();
+        var body = car.GetComponent<Rigidbody>();
+        body.isKinematic = false;
+        body.velocity = Vector3.zero;
+        car.transform.eulerAngles = new Vector3(359f, car.transform.eulerAngles.y, 358f);
+        Call(car, "TekrarHareketEt");
+        Assert.True(body.isKinematic);
+    }
+
     [Fact]
     public void TrafficCountMatchesTheCarsAfterAMapVisit()
     {
@@ -290,6 +305,7 @@ public class WorldTests : GameTest
     [Theory]
     [InlineData(91, "S.is.lixC.ankayaxU.sku.dar", "SolYon=Şişli", "DuzYon=Çankaya", "SagYon=Üsküdar")]
     [InlineData(91, "Merkez,O.demis.", "DuzYon=Merkez\nÖdemiş", "SolYon=", "SagYon=")]   // one group: straight only
+    [InlineData(91, "S.is.lixxU.sku.dar", "SolYon=Şişli", "DuzYon=", "SagYon=Üsküdar")]      // straight left empty
     [InlineData(92, "Ig.di.rxGo.ksun", "SolYon=Iğdır", "SagYon=Göksun")]
     [InlineData(93, "I.zmirxDOG.U", "DuzYon=İzmir", "SagYon=DOĞU")]
     [InlineData(94, "Akc.akalexKu.c.u.k", "SolYon=Akçakale", "DuzYon=Küçük")]
@@ -302,6 +318,20 @@ public class WorldTests : GameTest
         Find("YonetimMerkezi").GetComponent<RoadGenerator>().objeEkle(piece, id, 0f, Vector2.zero, extra);
         foreach (var kv in texts.Select(t => t.Split('=')))
             Assert.Equal(kv[1], piece.GetChild(0).Find(kv[0]).GetComponent<TextMesh>().text ?? "");
+    }
+
+    // A piece whose control polygon is under 8 long still gets one step, and no vertex is NaN.
+    [Fact]
+    public void ShortRoadPieceHasFiniteVertices()
+    {
+        Game();
+        var roads = Find("YonetimMerkezi").GetComponent<RoadGenerator>();
+        var piece = roads.yolParcasiIlklendir(9999);
+        roads.yolParcasiOlustur(9999, 0, 0, new Vector2(0f, 0f), new Vector2(0f, 3f), new Vector2(0f, 6f));
+        var vertices = Enumerable.Range(0, piece.childCount).Select(i => piece.GetChild(i).GetComponent<MeshFilter>())
+            .Where(m => m != null).SelectMany(m => m.mesh.vertices).ToList();
+        Assert.NotEmpty(vertices);
+        Assert.All(vertices, v => Assert.False(float.IsNaN(v.x + v.y + v.z)));
     }
 
     [Fact]
