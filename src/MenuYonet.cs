@@ -2526,7 +2526,7 @@ public class MenuYonet : MonoBehaviour
 
         // Buying a truck folds this truck's distance into key 66 and restarts key 65 at 0. The
         // total shown on the odometer stays the same.
-        int k1 = oku(65);
+        int k1 = (int)topMt;
         int k2 = oku(66);
         k1 += k2;
         topMt = 0;

@@ -74,7 +74,9 @@ public class ShopAndServicesTests : GameTest
         Do("tap 109", "frames 30");
         Assert.Contains("Do you confirm to purchase\\nthis truck for" + Tl(price) + "?", Show());
         int bought = Field<int[]>(My, "galCekNo")[1];
+        int driven = (int)Field<float>(My, "topMt");
         Do("tap 109", "frames 60");
+        Assert.Equal(driven, Pref("Kyt66"));   // all of the old truck's distance, saved or not yet
         Assert.Equal(bought, Pref("Kyt50"));
         Assert.Equal(cash + 95000 - price, Pref("Kyt61"));
         Assert.NotNull(Find("Cekici" + bought));
