@@ -87,7 +87,7 @@ public class CargoAndFuelTests : GameTest
     // With every load at the station taken (taken and cancelled, one after another), the load choice has none to show
     // and closes at once.
     [Fact]
-    public void AllLoadsTakenLeavesTheChoiceEmpty()
+    public void AllLoadsTakenClosesTheChoice()
     {
         Game("Kyt52", -1, "Kyt61", 5000, "Kyt62", 300);
         Drive();
