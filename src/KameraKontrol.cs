@@ -282,7 +282,7 @@ public class KameraKontrol : MonoBehaviour {
             	if (tc1.fingerId == naviTcId) {
             		// The drag finger ending also ends the drag; while a second finger is down its
             		// motion zooms instead.
-            		naviBegin = false2(tc1);
+            		naviBegin = tcDevam(tc1);
             		if (zoomBegin) {
             			zoomYap();
             		}
@@ -295,7 +295,7 @@ public class KameraKontrol : MonoBehaviour {
 
             if (zoomBegin) {
             	if (tc1.fingerId == zoomTcId) {
-            		zoomBegin = false2(tc1);
+            		zoomBegin = tcDevam(tc1);
                   tp2 = tp;
             		if (naviBegin) {
             			zoomYap();
@@ -307,7 +307,7 @@ public class KameraKontrol : MonoBehaviour {
    	}
 	}
 
- 	bool false2(Touch t) {
+ 	bool tcDevam(Touch t) {
       if (t.phase == TouchPhase.Canceled)
          return false;
       if (t.phase == TouchPhase.Ended)
@@ -339,14 +339,14 @@ public class KameraKontrol : MonoBehaviour {
    }
 
    void naviYap() {
-   	float pofAraci = 6f;
+   	float naviKts = 6f;
       if (qq.camModu > 1)
-         pofAraci = 8f;
+         naviKts = 8f;
 
       // Drag is scaled to a 1280x800 reference, so the same gesture turns the same amount on any
       // screen size.
-      camAngle += (tp.x - tp1.x) * (1280f/Screen.width) * pofAraci * Time.deltaTime;
-      dikeyAci -= (tp.y - tp1.y) * (800f/Screen.height) * pofAraci * Time.deltaTime;
+      camAngle += (tp.x - tp1.x) * (1280f/Screen.width) * naviKts * Time.deltaTime;
+      dikeyAci -= (tp.y - tp1.y) * (800f/Screen.height) * naviKts * Time.deltaTime;
       if (qq.camModu == 1) {
          dikeyAci = Mathf.Clamp(dikeyAci, -12f, 34f);
       }

@@ -597,9 +597,8 @@ public class MenuYonet : MonoBehaviour
             obj.GetComponent<Text>().color = new Color(.9f, .9f, .9f);
             obj.GetComponent<Text>().alignment = TextAnchor.MiddleLeft;
             if (i == 3) obj.GetComponent<Text>().text = "Çekici sesi:";
-            ff = q2;
         }
-        sliderEkle(tr, 820, (int)ff, 480, 20);
+        sliderEkle(tr, 820, q2, 480, 20);
         sesKont = obj;
         sesKont.GetComponent<Slider>().onValueChanged.AddListener(sesAyari);
 
@@ -885,47 +884,47 @@ public class MenuYonet : MonoBehaviour
     void aynalariOlustur()
     {
         Transform trns = Cekici.GetChild(0).Find("Ayna1").transform;
-        ayna1 = Instantiate(mirror, Cekici) as Transform;
+        ayna1 = Instantiate(mirror, Cekici);
         ayna1.localScale = trns.localScale;
         ayna1.localPosition = trns.localPosition;
         ayna1.localEulerAngles = trns.localEulerAngles;
 
-        int ccSıze = 256;
+        int ccBoyu = 256;
         float ccRatio = 1.5f;
         Camera cc;
         cc = ayna1.GetChild(0).GetComponent<Camera>();
         RenderTexture rt;
         // Render texture width follows the mirror's shape: 1.5·256·sx/sy. The second and third
         // mirrors also use ayna1's scale.
-        rt = new RenderTexture((int)Mathf.Abs(ccRatio * ccSıze * ayna1.localScale.x / ayna1.localScale.y), ccSıze, 8);
+        rt = new RenderTexture((int)Mathf.Abs(ccRatio * ccBoyu * ayna1.localScale.x / ayna1.localScale.y), ccBoyu, 8);
         cc.targetTexture = rt;
         ayna1.GetComponent<Renderer>().material.mainTexture = rt;
         cc.transform.localEulerAngles = trns.GetChild(0).transform.localEulerAngles;
         cc.transform.localPosition = trns.GetChild(0).transform.localPosition;
 
         trns = Cekici.GetChild(0).Find("Ayna2").transform;
-        ayna2 = Instantiate(mirror, Cekici) as Transform;
+        ayna2 = Instantiate(mirror, Cekici);
         ayna2.localScale = trns.localScale;
         ayna2.localPosition = trns.localPosition;
         ayna2.localEulerAngles = trns.localEulerAngles;
 
         ccRatio = 3f;
         cc = ayna2.GetChild(0).GetComponent<Camera>();
-        rt = new RenderTexture((int)Mathf.Abs(ccRatio * ccSıze * ayna1.localScale.x / ayna1.localScale.y), ccSıze, 8);
+        rt = new RenderTexture((int)Mathf.Abs(ccRatio * ccBoyu * ayna1.localScale.x / ayna1.localScale.y), ccBoyu, 8);
         cc.targetTexture = rt;
         ayna2.GetComponent<Renderer>().material.mainTexture = rt;
         cc.transform.localEulerAngles = trns.GetChild(0).transform.localEulerAngles;
         cc.transform.localPosition = trns.GetChild(0).transform.localPosition;
 
         trns = Cekici.GetChild(0).Find("Ayna3").transform;
-        ayna3 = Instantiate(mirror, Cekici) as Transform;
+        ayna3 = Instantiate(mirror, Cekici);
         ayna3.localScale = trns.localScale;
         ayna3.localPosition = trns.localPosition;
         ayna3.localEulerAngles = trns.localEulerAngles;
 
         ccRatio = 1.5f;
         cc = ayna3.GetChild(0).GetComponent<Camera>();
-        rt = new RenderTexture((int)Mathf.Abs(ccRatio * ccSıze * ayna1.localScale.x / ayna1.localScale.y), ccSıze, 8);
+        rt = new RenderTexture((int)Mathf.Abs(ccRatio * ccBoyu * ayna1.localScale.x / ayna1.localScale.y), ccBoyu, 8);
         cc.targetTexture = rt;
         ayna3.GetComponent<Renderer>().material.mainTexture = rt;
         cc.transform.localEulerAngles = trns.GetChild(0).transform.localEulerAngles;
@@ -1070,8 +1069,8 @@ public class MenuYonet : MonoBehaviour
 
         else if (qq.gorNo == 51) naviZoomSet();
 
-        // 54–69 go to the settings menu, 70–90 go to the tuning garage. Code 60 and above is
-        // handled in both this chain and the range checks.
+        // 54–69 go to the settings menu, 70–90 go to the tuning garage. These codes are
+        // handled only by the range checks.
         if (qq.gorNo > 53 && qq.gorNo < 70) secenekGorevler();
         if (qq.gorNo > 69 && qq.gorNo < 91) customGorevler();
 
@@ -1270,9 +1269,9 @@ public class MenuYonet : MonoBehaviour
     {
         Cekici.GetComponent<AraciYapilandirIslet>().kinematikSet(dy);
 
-        foreach (GameObject obj in GameObject.FindGameObjectsWithTag("Cars"))
+        foreach (GameObject arb in GameObject.FindGameObjectsWithTag("Cars"))
         {
-            carIntelligence carIntel = obj.GetComponent<carIntelligence>();
+            carIntelligence carIntel = arb.GetComponent<carIntelligence>();
             if (carIntel != null)
             {
                 if (dy == true)
@@ -1948,7 +1947,7 @@ public class MenuYonet : MonoBehaviour
     void customGorevler()
     {
         if (qq.gorNo > 69 && qq.gorNo < 84) customSegment();
-        else if (qq.gorNo == 86) customPreview();
+        else if (qq.gorNo == 86) customPrevious();
         else if (qq.gorNo == 87) customNext();
         else if (qq.gorNo == 88) customReset();
         else if (qq.gorNo == 89) customSatinal();
@@ -2090,7 +2089,7 @@ public class MenuYonet : MonoBehaviour
         fiyatiGoster();
     }
 
-    void customPreview()
+    void customPrevious()
     {
         if (cusNo == 1) cusFiyati = cusCont.previousRuzgarlik();
         else if (cusNo == 2) cusFiyati = cusCont.previousKorumalik();
@@ -2398,7 +2397,7 @@ public class MenuYonet : MonoBehaviour
                 gArac.localPosition = Vector3.up * .35f;
                 gArac.localEulerAngles = Vector3.zero;
 
-                obj = Instantiate(golge, gArac) as Transform;
+                obj = Instantiate(golge, gArac);
                 obj.SetParent(g);
                 obj.localPosition += Vector3.up * -.62f + Vector3.right * .2f;
                 obj.localScale = new Vector3(2.7f, 5.2f, 1f);
@@ -2423,8 +2422,8 @@ public class MenuYonet : MonoBehaviour
 
         obj = GameObject.Find("GlCekici" + alternatif).transform;
 
-        KamyonNitelikleri kn2 = obj.GetComponentInChildren<KamyonNitelikleri>();
-        arFiyati = kn2.aracFiyati;
+        KamyonNitelikleri kNit = obj.GetComponentInChildren<KamyonNitelikleri>();
+        arFiyati = kNit.aracFiyati;
         string cl = "<color=#00ff00>";
         string cl2 = "</color>";
         string cf = string.Empty + arFiyati.ToString("### ### ###") + cl2;
@@ -2433,9 +2432,9 @@ public class MenuYonet : MonoBehaviour
         else cf = cl + cf;
         cf += " TL";
 
-        metinA.text = cl + kn2.marka + " " + kn2.model + cl2;
+        metinA.text = cl + kNit.marka + " " + kNit.model + cl2;
         metinB.text = sozcukler(2);
-        metinC.text = cl + kn2.aracGucu + cl2 + " HP\n" + cf;
+        metinC.text = cl + kNit.aracGucu + cl2 + " HP\n" + cf;
 
         ktoPosSet(3f);
 
@@ -2448,7 +2447,7 @@ public class MenuYonet : MonoBehaviour
     {
         // Code 13 uses the slow grow-and-rise animation of msjAnimas4.
         msjNo = 13; sycMs = 0; bb = .1f;
-        trnasPos(mnMesaj, 0, 600);
+        transPos(mnMesaj, 0, 600);
         mnMesaj.GetComponent<RawImage>().texture = res[4];
         mnMesaj.GetComponent<RawImage>().rectTransform.sizeDelta = new Vector2(w, h);
     }
@@ -2498,15 +2497,15 @@ public class MenuYonet : MonoBehaviour
         kto.tag = "Untagged";
 
 
-        Transform tri = GameObject.Find("car").transform;
-        tri.SetParent(null);
+        Transform carTr = GameObject.Find("car").transform;
+        carTr.SetParent(null);
         obj = GameObject.Find("GaleriTamam").transform;
         ff = Random.Range(0, 10);
         // Places the car in one of ten lanes 3.58 apart, from −6 to 26.22 along the showroom's
         // forward axis.
-        ff = (int)ff * 3.58f;
-        tri.position = obj.position + obj.right * 33.5f + obj.forward * (-6 + ff) + Vector3.up * .2f;
-        tri.eulerAngles = obj.eulerAngles + Vector3.up * 74f;
+        ff = ff * 3.58f;
+        carTr.position = obj.position + obj.right * 33.5f + obj.forward * (-6 + ff) + Vector3.up * .2f;
+        carTr.eulerAngles = obj.eulerAngles + Vector3.up * 74f;
         Cekici.GetComponentInChildren<CustomPartsController>().kayitlariSifirla();
         // The exhaust emitters outlive the old truck and move onto the new one.
         foreach (EgzDumani egz in FindObjectsOfType<EgzDumani>()) egz.transform.SetParent(null);
@@ -3203,8 +3202,8 @@ public class MenuYonet : MonoBehaviour
         // One random slot is marked 20, the delivery slot. Up to dorSys other free slots are
         // marked 1 for loads. If there are fewer slots than loads, only as many loads as fit are
         // placed.
-        int s23 = Random.Range(0, slotSys);
-        yukSlotlari[s23] = 20;
+        int tesSlotNo = Random.Range(0, slotSys);
+        yukSlotlari[tesSlotNo] = 20;
 
 
         k1 = 0; k2 = 0;
@@ -3447,10 +3446,10 @@ public class MenuYonet : MonoBehaviour
 
     void naviPlus(bool ileri)
     {
-        int t = ytsNo;
+        int asilYts = ytsNo;
         bool ct = karsiTaraf(kvPos(gelKavNo), kvPos(ytsNo));
         // When the target is across the dividing line, station 40 becomes the temporary route
-        // goal. ytsNo is restored from t before returning.
+        // goal. ytsNo is restored from asilYts before returning.
         if (ct && gelKavNo != 40) ytsNo = 40;
         kavsaktaYonBul(ileri, false);
 
@@ -3458,10 +3457,10 @@ public class MenuYonet : MonoBehaviour
         // toward the real target.
         if (gelKavNo == ytsNo)
         {
-            ytsNo = t;
+            ytsNo = asilYts;
             kavsaktaYonBul(false, false);
         }
-        ytsNo = t;
+        ytsNo = asilYts;
     }
 
     bool karsiTaraf(Vector2 n1, Vector2 n2)
@@ -3469,23 +3468,23 @@ public class MenuYonet : MonoBehaviour
         // Returns true when n1 and n2 lie on opposite sides of the line through tcA and tcB,
         // judged by the sign of the 2D cross product. Mathf.Sign gives 1 for zero, so a point
         // exactly on the line counts as the positive side.
-        int t1 = (int)Mathf.Sign((tcB.x - tcA.x) * (n1.y - tcA.y) - (tcB.y - tcA.y) * (n1.x - tcA.x));
-        int t2 = (int)Mathf.Sign((tcB.x - tcA.x) * (n2.y - tcA.y) - (tcB.y - tcA.y) * (n2.x - tcA.x));
-        if (t1 != t2) return true;
+        int taraf1 = (int)Mathf.Sign((tcB.x - tcA.x) * (n1.y - tcA.y) - (tcB.y - tcA.y) * (n1.x - tcA.x));
+        int taraf2 = (int)Mathf.Sign((tcB.x - tcA.x) * (n2.y - tcA.y) - (tcB.y - tcA.y) * (n2.x - tcA.x));
+        if (taraf1 != taraf2) return true;
         return false;
     }
 
     float yon360(Vector2 n1, Vector2 n2)
     {
         Vector2 v2 = n2 - n1;
-        float t = Mathf.Atan2(v2.x, v2.y) * Mathf.Rad2Deg;
-        if (t < 0) t += 360f;
-        return t;
+        float aci = Mathf.Atan2(v2.x, v2.y) * Mathf.Rad2Deg;
+        if (aci < 0) aci += 360f;
+        return aci;
     }
 
     private void kavsakKontroluYap()
     {
-        int t = 0;
+        int enYakKav = 0;
         float en = 1000;
 
         for (int i = 0; i < 3; i++)
@@ -3499,15 +3498,15 @@ public class MenuYonet : MonoBehaviour
                 if (ff < en)
                 {
                     en = ff;
-                    t = mevcutKav[i];
+                    enYakKav = mevcutKav[i];
                 }
             }
         }
 
         // Directions are recomputed only when the nearest known junction changes.
-        if (en < 999f && gelKavNo != t)
+        if (en < 999f && gelKavNo != enYakKav)
         {
-            gelKavNo = t;
+            gelKavNo = enYakKav;
             if (yukNo > -1) tumKavsaklardaYonVer();
             else sehirKavsaklarindaYonVer();
         }
@@ -3566,20 +3565,17 @@ public class MenuYonet : MonoBehaviour
 
     void istasyonCikisiOkYonu()
     {
-        Vector2 v2;
         kavNaviOku.position = isPos + mapMan.getOffset();
         gelKavNo = istNo;
-        int no = 1;
-        if (map.roadList[isYolNo].endNode1 == gelKavNo) no = -1;
+        int yon = 1;
+        if (map.roadList[isYolNo].endNode1 == gelKavNo) yon = -1;
         naviPlus(false);
 
         // Flips the exit direction when the chosen target is either end of the station's road.
-        if (Vector2.Distance(donNokta, map.roadList[isYolNo].pos[0]) < 2) no *= -1;
-        if (Vector2.Distance(donNokta, map.roadList[isYolNo].pos[isYolLen]) < 2) no *= -1;
+        if (Vector2.Distance(donNokta, map.roadList[isYolNo].pos[0]) < 2) yon *= -1;
+        if (Vector2.Distance(donNokta, map.roadList[isYolNo].pos[isYolLen]) < 2) yon *= -1;
 
-        v2 = map.roadList[isYolNo].pos[isYolNok + no];
-
-        kavOkuYonlendir(v2);
+        kavOkuYonlendir(map.roadList[isYolNo].pos[isYolNok + yon]);
 
         // −10 matches no junction, so the next nearby junction always triggers new directions.
         gelKavNo = -10;
@@ -3662,9 +3658,7 @@ public class MenuYonet : MonoBehaviour
             uy = true;
             k2 = map.nodeList[kNo].connections[i, 0];
 
-            int l2;
-            l2 = cevKavSayisi(k2);
-            if (l2 < 2) uy = false;
+            if (cevKavSayisi(k2) < 2) uy = false;
 
             // Dead-end junctions (fewer than 2 links) and junctions already on this route are
             // skipped.
@@ -3914,7 +3908,7 @@ public class MenuYonet : MonoBehaviour
         obj.localPosition = new Vector3(x, dikeyiBul(y), 0f);
     }
 
-    void trnasPos(Transform tr, int x, int y)
+    void transPos(Transform tr, int x, int y)
     {
         tr.localPosition = new Vector3(x, dikeyiBul(y), 0f);
     }
@@ -4028,7 +4022,7 @@ public class MenuYonet : MonoBehaviour
             }
             else if (dirBegin && t.fingerId == dirTcId)
             {
-                dirBegin = false2(t);
+                dirBegin = tcDevam(t);
                 dirDondur();
             }
         }
@@ -4036,7 +4030,7 @@ public class MenuYonet : MonoBehaviour
         dokunmaBittiginde();
     }
 
-    bool false2(Touch t)
+    bool tcDevam(Touch t)
     {
         if (t.phase == TouchPhase.Ended) return false;
         if (t.phase == TouchPhase.Canceled) return false;
@@ -4775,16 +4769,16 @@ public class MenuYonet : MonoBehaviour
     void araIlceler()
     {
         TextAsset tx = Resources.Load("İlçeler/İlçeler") as TextAsset;
-        string[] stations = tx.text.Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] satirlar = tx.text.Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 
-        int length = stations.Length;
+        int length = satirlar.Length;
         ilceN = length;
         ilceX = new float[length];
         ilceZ = new float[length];
         ilceler = new string[length];
         for (int i = 0; i < length; i++)
         {
-            string[] tks = stations[i].Split(new char[] { '\t' });
+            string[] tks = satirlar[i].Split(new char[] { '\t' });
             ilceler[i] = tks[0];
             ilceX[i] = float.Parse(tks[1]);
             ilceZ[i] = float.Parse(tks[2]);
