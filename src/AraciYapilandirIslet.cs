@@ -272,9 +272,9 @@ public class AraciYapilandirIslet : MonoBehaviour
 
 		// oran is track width divided by the 1-to-3 pivot distance, and it feeds the steering
 		// formula. For example, a track of 2 m and a distance of 4 m give 0.5.
-		float aradanGecen = (WelPiv[0].position - WelPiv[1].position).magnitude; //Aks genişliği
-		float aradanGecen2 = (WelPiv[1].position - WelPiv[3].position).magnitude;//ön uzunluk
-		oran = aradanGecen / aradanGecen2;
+		float aksGenislik = (WelPiv[0].position - WelPiv[1].position).magnitude; //Aks genişliği
+		float onUzunluk = (WelPiv[1].position - WelPiv[3].position).magnitude;//ön uzunluk
+		oran = aksGenislik / onUzunluk;
 	}
 	void AksSet(int t, float aksZ)
 	{
@@ -334,7 +334,7 @@ public class AraciYapilandirIslet : MonoBehaviour
 		}
 		Jb.spring = YayKuvveti;
 		Jb.damper = DmpKuvveti;
-		for (int i = 2; i < 4; i++)
+		for (int i = 2; i < wcolSayisi; i++)
 		{
 			WelCol[i].suspensionSpring = Jb;
 			WelCol[i].suspensionDistance = yayBoyu;
@@ -995,14 +995,14 @@ public class AraciYapilandirIslet : MonoBehaviour
 		if (devrildi < 1000) devrildi += 1;
 		// The centre of mass sinks 1 cm per count past 2. At devrildi 102, the target is one metre
 		// down.
-		Vector3 Tmp = Vector3.up * -0.01f * (devrildi - 2);
+		Vector3 comHedef = Vector3.up * -0.01f * (devrildi - 2);
 		d1 = 180 - transform.eulerAngles.z;
 		d1 = Mathf.Sign(d1) * 0.01f * (devrildi - 2);
 		// Past 134° of roll, the centre of mass is also shifted sideways, with the sign set by the
 		// roll direction, to help tip the truck back.
-		if (aciZ > 134) Tmp.x -= d1;
+		if (aciZ > 134) comHedef.x -= d1;
 
-		rbd.centerOfMass = Vector3.LerpUnclamped(rbd.centerOfMass, Tmp, 0.03f);
+		rbd.centerOfMass = Vector3.LerpUnclamped(rbd.centerOfMass, comHedef, 0.03f);
 	}
 	void comSet()
 	{
@@ -1013,20 +1013,20 @@ public class AraciYapilandirIslet : MonoBehaviour
 	// Tekerleri dikeye döndürüyoruz
 	void TekerDikeyiDondurCekis()
 	{
-		Vector3 cozulur = Vector3.zero;
-		Vector3 uygulanir = Vector3.zero;
+		Vector3 onTemas = Vector3.zero;
+		Vector3 arkaTemas = Vector3.zero;
 		float yuksek = 0f;
-		int i_say = 0;
-		bool egimsiz = false;
+		int havadaSay = 0;
+		bool yerde = false;
 
-		RaycastHit derece = new RaycastHit();
+		RaycastHit temas = new RaycastHit();
 		for (int i = 0; i < TekerSayisi; i++)
 		{
 			// The ray reaches full travel twice over plus the radius. A miss puts the wheel at
 			// maximum droop.
-			if (Physics.Raycast(WelPiv[i].position, -tUp, out derece, 2 * yayBoyu + radius))
+			if (Physics.Raycast(WelPiv[i].position, -tUp, out temas, 2 * yayBoyu + radius))
 			{
-				yuksek = -derece.distance + radius;
+				yuksek = -temas.distance + radius;
 				d1 = 100f;
 				// Rear wheels show spin at the throttle speed instead of road speed when pushing
 				// hard from nearly stationary.
@@ -1035,14 +1035,14 @@ public class AraciYapilandirIslet : MonoBehaviour
 					d1 = hspHiz;
 				}
 
-				egimsiz = true;
-				if (i == 0) cozulur = derece.point;
-				if (i == 2) uygulanir = derece.point;
+				yerde = true;
+				if (i == 0) onTemas = temas.point;
+				if (i == 2) arkaTemas = temas.point;
 			}
 			else
 			{
-				egimsiz = false;
-				i_say++;
+				yerde = false;
+				havadaSay++;
 				yuksek = -2f * yayBoyu;
 				d1 = 0;
 				if (i > 1 && Mathf.Abs(motorKuvveti) > 1f)
@@ -1055,19 +1055,19 @@ public class AraciYapilandirIslet : MonoBehaviour
 			if (d1 == 100f) tekHz[i] = Mathf.Lerp(tekHz[i], rbHizi, 0.3f);
 			else tekHz[i] = Mathf.Lerp(tekHz[i], d1, 0.1f);
 			Mesh[i].Rotate(tekHz[i] * (1.15f / radius), 0, 0);
-			if (egimsiz) Cekis(i);
+			if (yerde) Cekis(i);
 		}
 		// Just after an upshift, with every wheel grounded, the nose is lifted to mimic a shift
 		// jolt.
-		if (vts > 1 && ara > 1f && ara < 1.2f && i_say < 1)
+		if (vts > 1 && ara > 1f && ara < 1.2f && havadaSay < 1)
 			rbd.AddForceAtPosition(tUp * aKut * 0.3f, transform.position + transform.forward * 2f);
 
 		// Slope is measured only when wheels 0 and 2 both hit the ground. Otherwise egim keeps its
 		// last value.
-		if (cozulur == Vector3.zero) return;
-		if (uygulanir == Vector3.zero) return;
-		float h = Vector3.Distance(cozulur, uygulanir);
-		float vYuk = cozulur.y - uygulanir.y;
+		if (onTemas == Vector3.zero) return;
+		if (arkaTemas == Vector3.zero) return;
+		float h = Vector3.Distance(onTemas, arkaTemas);
+		float vYuk = onTemas.y - arkaTemas.y;
 		egim = Mathf.Asin(vYuk / h) * Mathf.Rad2Deg;
 	}
 	void Cekis(int i)

@@ -390,9 +390,9 @@ public class CustomPartsController : MonoBehaviour {
         }
     }
     private void aydinlatmaTamponTasi(Transform farParent) {
-        Transform currentAydinlatmaTampon = farParent.Find("LightFarTampon");
-        if (currentAydinlatmaTampon != null) {//isikli bir aydinlatmaTavan ici silinecek
-            Destroy(currentAydinlatmaTampon.gameObject);
+        Transform currentAydinlatmaTamponLight = farParent.Find("LightFarTampon");
+        if (currentAydinlatmaTamponLight != null) {//isikli bir aydinlatmaTavan ici silinecek
+            Destroy(currentAydinlatmaTamponLight.gameObject);
         }
         if (aydinlatmaTampon > 0) {//eklenen aydinlatmaTavan do herzaman ikinci parent dir far a ekle
             objAydinlatmaTampon[aydinlatmaTampon - 1].transform.Find("LightFarTampon").SetParent(farParent);

@@ -68,11 +68,11 @@ rbd.interpolation = RigidbodyInterpolation.Interpolate;
 
       // Spring and damper scale with the mass: 7000 gives a spring of 490000 and a damper of
       // 98000.
-      float mass1 = 7000f;
-      rbd.mass = mass1;
+      float kutle = 7000f;
+      rbd.mass = kutle;
 
-      YayKuvveti = mass1*70f;
-      DmpKuvveti = mass1*14f;
+      YayKuvveti = kutle*70f;
+      DmpKuvveti = kutle*14f;
 
       radius = dNit.tekerRadius;
       YayBoyu = dNit.yayBoyu;
@@ -80,7 +80,7 @@ rbd.interpolation = RigidbodyInterpolation.Interpolate;
    }
 
    void comNormalSet() {
-      rbd.centerOfMass = rbd.centerOfMass = Vector3.up*-0.5f;
+      rbd.centerOfMass = Vector3.up*-0.5f;
    }
 
    void TekerYuklemeleriniYap() {
