@@ -84,18 +84,18 @@ public class Harita : MonoBehaviour {
 
                 // Each object takes 5 tab-separated fields: id, angle, x, y and extra. Fields left
                 // over after the last full group are ignored.
-                int numLines = infoPack.Length / 5;
+                int objSay = infoPack.Length / 5;
 
                 // A line with fewer than 5 fields leaves its entry as a default struct with null
                 // arrays.
-                if (numLines > 0) {
+                if (objSay > 0) {
 
-                    int[] objID = new int[numLines];
-                    float[] angle = new float[numLines];
-                    Vector2[] pos = new Vector2[numLines];
-                    string[] extraInfo = new string[numLines];
+                    int[] objID = new int[objSay];
+                    float[] angle = new float[objSay];
+                    Vector2[] pos = new Vector2[objSay];
+                    string[] extraInfo = new string[objSay];
 
-                    for (int j = 0; j < numLines; j++) {
+                    for (int j = 0; j < objSay; j++) {
                         objID[j] = int.Parse(infoPack[5*j]);
                         // float.Parse follows the current culture, so the decimal separator in the
                         // file must match it.

@@ -59,8 +59,6 @@ public class RoadGenerator : MonoBehaviour
     /***************************YOLLARINI İLKLENDİRİLMESİ********************************/
     public Transform yolParcasiIlklendir(int id)
     {
-        Transform yolParca;
-
         // The road surface uses yRenderi[1] from here on.
         renNo = 1;
         // yolParcasiOlustur finds this object by the same name, so ids must be unique and this
@@ -69,9 +67,7 @@ public class RoadGenerator : MonoBehaviour
         // The "Roads" tag must exist in the project's tag list, or Unity throws when it is set.
         yol.tag = "Roads";
         
-        yolParca = yol.transform;
-
-        return yolParca;
+        return yol.transform;
     }
 
     /***************************YOLLARIN OLUŞTURULMASI********************************/
@@ -168,12 +164,12 @@ public class RoadGenerator : MonoBehaviour
         }
     }
 
-    private void meshBirSetIlerle(int i)
+    private void meshBirSetIlerle(int adim)
     {
         // Half-width is yGen * 2 = 8, so the road is 16 wide.
         dxz90(yGen * 2f);      //yolGenisligi 2f      
         mesSet(maSay);          //normali doğru 90' farkla bulma     
-        maSay += i;
+        maSay += adim;
     }
 
     private void dxz90(float l)
@@ -190,12 +186,12 @@ public class RoadGenerator : MonoBehaviour
     private float sin(float a)
     {
         // Angles in this class are in degrees; this converts them to radians.
-        return Mathf.Sin(a * 0.017453292f); //3.1415926f / 180.0f
+        return Mathf.Sin(a * Mathf.Deg2Rad);
     }
 
     private float cos(float a)
     {
-        return Mathf.Cos(a * 0.017453292f); //3.1415926f / 180.0f
+        return Mathf.Cos(a * Mathf.Deg2Rad);
     }
 
     private void mesSet(int n)
@@ -399,7 +395,7 @@ public class RoadGenerator : MonoBehaviour
             yolAksess("Kavsak" + ad, 1, 1, 3, vert);
             obj.gameObject.layer = 8;
 
-            Transform TL = Instantiate(TrafficLights[0], vKP - 0.26f * Vector3.up, Quaternion.identity) as Transform;
+            Transform TL = Instantiate(TrafficLights[0], vKP - 0.26f * Vector3.up, Quaternion.identity);
             // rotateVector turns counter-clockwise in x–z, while Unity's yaw turns clockwise from
             // +z, so 90 − angle aims the light along the junction's turned +x axis.
             TL.eulerAngles = new Vector3(0, 90-angle, 0);
@@ -438,7 +434,7 @@ public class RoadGenerator : MonoBehaviour
             yolAksess("Kavsak", 1, 1, 2, vert);
             obj.gameObject.layer = 8;
 
-            Transform TL = Instantiate(TrafficLights[1], vKP - 0.26f * Vector3.up, Quaternion.identity) as Transform;
+            Transform TL = Instantiate(TrafficLights[1], vKP - 0.26f * Vector3.up, Quaternion.identity);
             TL.eulerAngles = new Vector3(0,90-angle,0);
             TL.parent = Yollar;
 
@@ -477,14 +473,14 @@ public class RoadGenerator : MonoBehaviour
     public void objeEkle(Transform parentObj,int objID, float angle, Vector2 pos, string extraInfo)
     {
         yukseklik(pos);
-        Vector3 objesiz = new Vector3(pos.x, h1, pos.y);
+        Vector3 objPos = new Vector3(pos.x, h1, pos.y);
 
         // The yaw is applied as given, unlike junctions, which use 90 − angle.
-        Transform TL = Instantiate(SideObjects[objID], objesiz, Quaternion.identity) as Transform;
-        TL.eulerAngles = new Vector3(0, angle, 0);
-        TL.parent = parentObj;
+        Transform sideObj = Instantiate(SideObjects[objID], objPos, Quaternion.identity);
+        sideObj.eulerAngles = new Vector3(0, angle, 0);
+        sideObj.parent = parentObj;
 
-        objeExtralariUygula(objID, TL,extraInfo);
+        objeExtralariUygula(objID, sideObj,extraInfo);
     }
 
     private void objeExtralariUygula(int objID, Transform sideObj, string extraInfo)
@@ -702,7 +698,7 @@ public class RoadGenerator : MonoBehaviour
     {
         // Placed at the origin with no rotation, so the world-space vertices land where they were
         // computed. obj is overwritten on every call, so callers set its layer right after.
-        obj = Instantiate(yRenderi[rn], Vector3.zero, Quaternion.identity) as Transform;
+        obj = Instantiate(yRenderi[rn], Vector3.zero, Quaternion.identity);
         obj.name = ad;
         Mesh objMesh = new Mesh();
         objMesh.name = "Procedural Grid"; 

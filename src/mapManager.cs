@@ -241,10 +241,10 @@ public class mapManager : MonoBehaviour
 			merkezlemeOffseti+=offset;
 			GameObject[] arabalar;
 			arabalar=GameObject.FindGameObjectsWithTag("Cars");
-			foreach (GameObject tempArabalar in arabalar)
+			foreach (GameObject araba in arabalar)
 			{
-				tempArabalar.transform.position+=offset;
-				carIntelligence tempCI=tempArabalar.GetComponent<carIntelligence>();
+				araba.transform.position+=offset;
+				carIntelligence tempCI=araba.GetComponent<carIntelligence>();
 				if(tempCI!=null)
 				{
 					// Traffic targets live in world space and must move with the cars, or they
