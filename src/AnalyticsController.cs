@@ -42,11 +42,11 @@ public class AnalyticsController : MonoBehaviour
         FirebaseAnalytics.SetUserId(kullaniciID.ToString());
     }
 
-    public void AnalyticsGonder(string msj, int num)
+    public void AnalyticsGonder(string msj, int deger)
     {
-        // Every event shares the name "SMCustom"; msj becomes the parameter name and num its
+        // Every event shares the name "SMCustom"; msj becomes the parameter name and deger its
         // value.
-        FirebaseAnalytics.LogEvent("SMCustom", msj, num);
+        FirebaseAnalytics.LogEvent("SMCustom", msj, deger);
     }
 
     private void kaydet(int z)

@@ -40,14 +40,14 @@ public class AraclariYap : MonoBehaviour {
 
       // The camera controller creates "KTObjesi" in Awake, so this lookup fails if that controller
       // is absent.
-      Transform AracTr = GameObject.Find("KTObjesi").transform;
-      AracTr.tag = "Untagged";
+      Transform kto = GameObject.Find("KTObjesi").transform;
+      kto.tag = "Untagged";
 
       // Parenting the camera target to the tractor makes the follow and cab camera modes track it;
       // camPos sets the cab eye point.
-      AracTr.transform.SetParent(arcTr);
-      AracTr.localPosition = KamyonNit.camPos;
-      AracTr.localEulerAngles = Vector3.zero;
+      kto.transform.SetParent(arcTr);
+      kto.localPosition = KamyonNit.camPos;
+      kto.localEulerAngles = Vector3.zero;
 
       Transform car = GameObject.Find("car").transform;
       // The root starts 0.8 units above the marker so the wheels do not spawn inside the ground.
@@ -56,7 +56,7 @@ public class AraclariYap : MonoBehaviour {
       arcTr.eulerAngles = car.eulerAngles;
 
       // The marker moves under the camera target and travels with the vehicle from then on.
-      car.transform.SetParent(AracTr);
+      car.transform.SetParent(kto);
       car.localPosition = Vector3.zero;
    }
 
